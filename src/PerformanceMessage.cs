@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PerformanceMessage {
+	public PerformanceMessage(float lolol){
+		Lolol = lolol;
+	}
+	
+	public float Lolol{get;set;}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RensalorSubscriber : MonoBehaviourEx, IHandle<PerformanceMessage> {
+	public float Lol;
+	
+	public void Handle(PerformanceMessage message){
+		Lol = message.Lolol;
+	}
+}
