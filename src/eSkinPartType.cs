@@ -1,0 +1,8 @@
+public enum eSkinPartType
+{
+    ARMS,
+    BODY,
+    HEAD,
+    HELMET,
+    LEGS
+}

@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the example's scene on a fresh save folder and runs its commands.
+static class Game {
+	public static string Save, Data = Path.Combine(AppContext.BaseDirectory, "Data");
+	public static StringWriter Log;
+
+	public static void Start(string save = null, string data = null) {
+		Host.Clear();
+		Save = save ?? Directory.CreateTempSubdirectory().FullName;
+		Host.Folders(data ?? Data, Save);
+		Log = new StringWriter();
+		Console.SetOut(Log);
+		Scene.Build();
+	}
+
+	public static void Do(params string[] commands) { foreach (string c in commands) Program.Do(c); }
+	public static GameObject Find(string name) { return Host.Find(name); }
+	public static T Get<T>(string name) { return Host.Find(name).GetComponent<T>(); }
+	public static string Text(string name) { return Get<UILabel>(name).text; }
+}
