@@ -80,7 +80,7 @@ public static class Scene {
 		foreach (string part in new[] { "Head", "Body", "Legs" }) {
 			GameObject g = Make(part, player, 0, part == "Head" ? 1.5f : part == "Body" ? 0 : -1.5f, 0);
 			Host.Box(g);
-			Host.Add<Rigidbody>(g);
+			Host.Add<Rigidbody>(g).drag = 2;
 		}
 
 		// Cash.
@@ -130,6 +130,7 @@ public static class Scene {
 		lightning.spawnOnDeath = new[] { explosion };
 
 		GameObject car = Make("CarTemplate", prefabs, 0, 1.5f, 0);
+		car.transform.Rotate(0, 90, 0);
 		Car drive = Host.Add<Car>(car);
 		drive.fLeftSide = -30;
 		drive.fRightSide = 30;
@@ -141,6 +142,7 @@ public static class Scene {
 		Host.Add<WheelSpin>(Make("Wheel", car)).rotateVector = new Vector3(0, 0, 360);
 
 		GameObject bot = Make("BotTemplate", prefabs, 0, 3, 0);
+		bot.transform.Rotate(0, 90, 0);
 		ExplodeBot walker = Host.Add<ExplodeBot>(bot);
 		walker.startX = new float[] { -20, 20 };
 		walker.minmax = new Vector2(-25, 25);
