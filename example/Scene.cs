@@ -161,7 +161,109 @@ public static class Scene {
 		ClickedItem botItem = Item("Bot", shop, 400, bot);
 		botItem.usePrefY = botItem.usePrefZ = true;
 
+		Skins(scene, guiRoot);
+		Store(guiRoot);
+		Gui(guiRoot);
 		scene.SetActive(true);
 		Host.Frame();
+	}
+
+	static Renderer Model(string name, GameObject parent, Material material) {
+		return Host.Show(Make(name, parent), material);
+	}
+
+	static void Skins(GameObject scene, GameObject gui) {
+		Shader shader = new Shader();
+		Texture2D skin = new Texture2D(64, 32);
+		skin.name = "default";
+		Material charMat = new Material(shader);
+		charMat.name = "CharMat";
+		charMat.mainTexture = skin;
+
+		GameObject character = Make("Character", scene, 10, 3, 0);
+		Host.Add<RotateObject>(character);
+		Model("CharHead", character, charMat);
+		Model("CharBody", character, charMat);
+		UpdateCharacterSkin editor = Host.Add<UpdateCharacterSkin>(character);
+		editor.charMats = new[] { charMat };
+		editor.defaultSkin = skin;
+
+		GameObject bar = Make("SkinBar", gui, 0, 2, 10);
+		Host.Add<UITable>(bar);
+		GameObject item = Make("SkinItem", bar);
+		ClickedSkin clicked = Host.Add<ClickedSkin>(item);
+		clicked.matsToUpdate = new[] { charMat };
+		clicked.nPrice = 100;
+		clicked.priceLabel = Label("SkinPrice", item, "");
+		Model("Model", Make("minecraft_rigV3.blend1", item), new Material(shader));
+		PopulateSkinBar populate = Host.Add<PopulateSkinBar>(bar);
+		populate.templateItem = item;
+		populate.skinsPath = "Skins";
+
+		GameObject list = Make("SkinsList", gui, 4, 2, 10);
+		GameObject entry = Make("SkinEntry", list);
+		Model("EntryModel", entry, new Material(shader));
+		ScrollViewObject part = Host.Add<ScrollViewObject>(entry);
+		part.partType = eSkinPartType.HEAD;
+		part.updateSkinScript = editor;
+		PopulateSkinsView view = Host.Add<PopulateSkinsView>(list);
+		view.skinsFolder = new[] { "SkinsFree", "Skins" };
+		view.template = entry;
+		view.templateScript = part;
+		view.table = Host.Add<UITable>(list);
+		Host.Add<SkinsSelection>(Make("SkinsButton", gui)).skinViewScript = view;
+
+		GameObject maker = Make("ThumbnailMaker", scene, 0, -100, 0);
+		Host.Add<Camera>(maker);
+		CreateMinecraftTexture thumbnails = Host.Add<CreateMinecraftTexture>(maker);
+		thumbnails.matsToChange = new[] { Model("ThumbnailModel", maker, new Material(shader)) };
+		thumbnails.fScreenPercentX = thumbnails.fScreenPercentY = 0.5f;
+
+		Host.Add<FindNewSkins>(Make("NewSkins", scene)).numberSkins = 2;
+		GameObject load = Make("LoadSkin", gui);
+		LoadSkin loader = Host.Add<LoadSkin>(load);
+		loader.username = Label("Username", gui, "");
+		loader.errorLabel = Label("LoadError", gui, "Player not found");
+		loader.errorLabel.gameObject.SetActive(false);
+		Material loaded = new Material(shader);
+		loaded.mainTexture = skin;
+		loader.charMats = new[] { Model("LoadedModel", load, loaded).material };
+		Host.Add<CheckUnlocked>(load).itemsToHideOnUnlock = Make("LoadSkinLock", gui);
+	}
+
+	static PurchaseBooster Booster(string name, GameObject gui, string id, string pref, string callback, TweenAlpha spinner) {
+		PurchaseBooster booster = Host.Add<PurchaseBooster>(Make(name, gui));
+		booster.inAppString = id;
+		booster.playerPref = pref;
+		booster.value = 1;
+		booster.callbackObj = Host.Find("Store");
+		booster.callbackFunc = callback;
+		booster.spinnerTween = spinner;
+		booster.purchasedImage = Fade(name + "Badge", gui);
+		return booster;
+	}
+
+	static void Store(GameObject gui) {
+		StoreCallbacks store = Host.Add<StoreCallbacks>(Make("Store", gui));
+		store.nCashPack1 = 1000;
+		store.nCashPack2 = 5000;
+		store.nCashPack3 = 12000;
+		store.nCashPack4 = 30000;
+		TweenAlpha spinner = Fade("Spinner", gui);
+		Booster("BuyCash", gui, "cashpack1", "CashPack1", "CashPack1", spinner);
+		Booster("BuyNoAds", gui, "removeads", "NoAds", "RemoveAds", spinner).oneTimePurchase = true;
+		Booster("Restore", gui, "", "", "", spinner).bRestore = true;
+		Host.Add<ActivateIfPlayerPref>(Make("LoadSkinButton", gui)).prefToCheck = "LoadSkin";
+		Host.Add<TurnOnNoAdRemoval>(Make("AdBanner", gui));
+		Host.Add<TurnOffNoAdRemoval>(Make("NoAdsThanks", gui));
+		GameObject video = Make("VideoButton", gui);
+		video.SetActive(false);
+		Host.Add<FreeGold>(Make("FreeGold", gui)).objToEnableDisable = video;
+		Host.Add<MoreApps>(Make("MoreApps", gui));
+		Host.Add<ExportSkin>(Make("ExportSkin", gui));
+		Host.Add<Feedback>(Make("Feedback", gui));
+	}
+
+	static void Gui(GameObject gui) {
 	}
 }

@@ -56,8 +56,8 @@ public class ChangeRenderTextureSize : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Handles the head of the queue after the wait. With an empty queue the chain ends and nothing
-	/// here restarts it.
+	/// Handles the head of the queue after the wait. With an empty queue it waits again, so an item
+	/// added later is still handled.
 	/// </summary>
 	IEnumerator NextUpdate(float wait)
 	{
@@ -80,6 +80,10 @@ public class ChangeRenderTextureSize : MonoBehaviour
 				OnNextItem(item);
 				GetComponent<Camera>().enabled = true;
 			}
+		}
+		else
+		{
+			StartCoroutine(NextUpdate(waitTime));
 		}
 	}
 	
@@ -105,10 +109,10 @@ public class ChangeRenderTextureSize : MonoBehaviour
 			
 			texture.filterMode = FilterMode.Point;
 			
-			// Halves only while both halves still exceed the target. For example, 1024 wide with a
-			// target of 256 becomes 512, then stops because 256 is not > 256.
-			while((texture.width * 0.5f) > (Screen.width * fScreenPercentX) && 
-				(texture.height * 0.5f) > (Screen.height * fScreenPercentY))
+			// Halves while both halves still reach the target. For example, 1024 wide with a
+			// target of 256 becomes 512, then 256.
+			while((texture.width * 0.5f) >= (Screen.width * fScreenPercentX) && 
+				(texture.height * 0.5f) >= (Screen.height * fScreenPercentY))
 			{
 				Texture2D downSized = new Texture2D((int)(texture.width * 0.5f), 
 					(int)(texture.height * 0.5f));

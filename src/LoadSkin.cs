@@ -16,14 +16,14 @@ public class LoadSkin : MonoBehaviour
 	
 	void Start()
 	{
-		// Remembers the first material's texture so ApplicationQuit can restore it to all
+		// Remembers the first material's texture so OnApplicationQuit can restore it to all
 		// charMats.
 		oldTexture = (Texture2D)charMats[0].mainTexture;
 	}
 	void Awake()
 	{
 	}
-	void ApplicationQuit()
+	void OnApplicationQuit()
 	{
 		foreach(Material mat in charMats) mat.mainTexture = oldTexture;
 	}

@@ -1,22 +1,28 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the example's scene on a fresh save folder and runs its commands.
+// Starts the example's scene on a fresh save folder, with the skin finder off until a test turns
+// it on, and runs its commands.
 static class Game {
 	public static string Save, Data = Path.Combine(AppContext.BaseDirectory, "Data");
 	public static StringWriter Log;
 
 	public static void Start(string save = null, string data = null) {
 		Host.Clear();
+		HttpClient.DefaultProxy = new WebProxy(Web.Proxy);
+		Web.Answer = url => null;
 		Save = save ?? Directory.CreateTempSubdirectory().FullName;
 		Host.Folders(data ?? Data, Save);
 		Log = new StringWriter();
 		Console.SetOut(Log);
 		Scene.Build();
+		Host.Find("NewSkins").SetActive(false);
 	}
 
 	public static void Do(params string[] commands) { foreach (string c in commands) Program.Do(c); }

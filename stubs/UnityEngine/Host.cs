@@ -12,7 +12,7 @@ public static class Host {
 	internal static List<GameObject> objects = new List<GameObject>();
 	internal static List<Object> destroyQueue = new List<Object>();
 	internal static List<Timer> invokes = new List<Timer>();
-	static List<Routine> routines = new List<Routine>();
+	internal static List<Routine> routines = new List<Routine>();
 	static Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 	internal static readonly object NoValue = new object();
 	internal static double now;
@@ -21,7 +21,7 @@ public static class Host {
 	public static bool quit;
 
 	internal class Timer { public MonoBehaviour owner; public string method; public double due; public float repeat; }
-	internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double until; public WWW www; public int frame; }
+	internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double until; public int frame; }
 
 	// The data folder holds Resources/; the save folder holds what the game writes.
 	public static void Folders(string data, string save) {
@@ -113,11 +113,7 @@ public static class Host {
 			Call(t.owner, t.method);
 		}
 		foreach (Routine r in routines.ToArray()) {
-			if (!r.owner.gameObject.activeInHierarchy) routines.Remove(r);
-			else if (r.frame < frame && (r.www != null ? r.www.isDone : r.until <= now + 1e-4)) {
-				routines.Remove(r);
-				Resume(r);
-			}
+			if (r.frame < frame && r.until <= now + 1e-4 && routines.Remove(r)) Resume(r);
 		}
 		Physics.Step(deltaTime);
 		Each("LateUpdate");
@@ -198,7 +194,6 @@ public static class Host {
 		}
 		catch (Exception e) { Console.Error.WriteLine(e); return; }
 		r.frame = frame;
-		r.www = r.body.Current as WWW;
 		WaitForSeconds w = r.body.Current as WaitForSeconds;
 		r.until = now + (w != null ? w.seconds : 0);
 		routines.Add(r);

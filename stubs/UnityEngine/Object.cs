@@ -117,6 +117,7 @@ public sealed class GameObject : Object {
 		bool was = activeInHierarchy;
 		activeSelf = value;
 		if (!was && activeInHierarchy) Host.Activate(this);
+		if (!value) Host.routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
 	}
 
 	public T GetComponent<T>() {

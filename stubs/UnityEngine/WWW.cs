@@ -1,6 +1,7 @@
 // Stand-in for the game engine's WWW download (Unity 4 era API): a real HTTP GET with .NET's
 // HttpClient, which honours the http_proxy setting, so a run here can point the game's hosts at a
-// server on this machine. A coroutine that yields it resumes once it is done.
+// server on this machine. It is done when made, so a coroutine that yields it resumes in the next
+// frame.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -10,7 +11,10 @@ namespace UnityEngine {
 public class WWW {
 	readonly Task<(byte[] body, string error)> request;
 
-	public WWW(string url) { request = Get(url); }
+	public WWW(string url) {
+		request = Task.Run(() => Get(url));
+		request.Wait();
+	}
 
 	static async Task<(byte[], string)> Get(string url) {
 		try {
@@ -23,7 +27,6 @@ public class WWW {
 		catch (Exception e) { return (new byte[0], e.Message); }
 	}
 
-	internal bool isDone { get { return request.IsCompleted; } }
 	public string error { get { return request.Result.error; } }
 	public string text { get { return Encoding.UTF8.GetString(request.Result.body); } }
 
