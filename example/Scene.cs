@@ -265,5 +265,38 @@ public static class Scene {
 	}
 
 	static void Gui(GameObject gui) {
+		GameObject panel = Make("Panel", gui);
+		Host.Add<ThingsToDoOnClick>(panel);
+		Host.Add<ThingsToDoOnClick>(Make("PanelA", panel));
+		Host.Add<ThingsToDoOnClick>(Make("PanelB", panel));
+		CheckPlayerPref check = Host.Add<CheckPlayerPref>(Make("CheckButton", gui));
+		check.playerPref = UpdateCash.CASH_PREF;
+		check.value = 1000;
+		check.operation = CheckPlayerPref.eOperation.GREATEREQUAL;
+		check.target = panel;
+		check.functionName = "TurnOff";
+		check.includeChildren = true;
+
+		ToggleActive toggle = Host.Add<ToggleActive>(Make("Toggle", gui));
+		toggle.obj = Make("TableA", gui, 0, -2, 10);
+		toggle.obj2 = Make("TableB", gui, 3, -2, 10);
+		foreach (GameObject table in new[] { toggle.obj, toggle.obj2 }) {
+			Host.Add<UITable>(table);
+			for (int i = 1; i <= 2; i++) Make("UISlicedSprite", Make(table.name + i, table));
+		}
+		Host.Add<ToggleLabelName>(Label("ToggleLabel", gui, "Skins").gameObject).otherName = "Parts";
+		Host.Add<StoreChangePage>(Make("StorePages", gui)).pages = new[] { Tween("Page1", gui, 10), Tween("Page2", gui, 20), Tween("Page3", gui, 30) };
+
+		Host.Add<TurnOffOn>(Make("HideAtAwake", gui)).bAwake = true;
+		Host.Add<TurnOffOn>(Make("HideAtStart", gui)).bStart = true;
+		DeactivateOnAwakeActivateAfterSeconds delayed = Host.Add<DeactivateOnAwakeActivateAfterSeconds>(Make("Delayed", gui));
+		delayed.objToDeactivate = Make("DelayedPanel", gui);
+		delayed.fTimeToActivate = 2;
+		Host.Add<HideOnPlatform>(Make("AndroidOnly", gui)).bAndroid = true;
+		Host.Add<Locale>(Make("Locale", gui));
+		GameObject messages = Make("Messages", gui);
+		Host.Add<ExampleSubscriber>(messages);
+		Host.Add<ExtraListener>(messages);
+		Host.Add<RensalorSubscriber>(messages);
 	}
 }

@@ -115,6 +115,9 @@ public class WorldTests {
 		Transform first = Game.Find("CarTemplate(Clone)").transform, second = Game.Find("CarTemplate(Clone)#2").transform;
 		Assert.InRange(first.position.x + second.position.x, -1, 1);
 		Transform right = first.position.x > 0 ? first : second;
+		Vector3 wheel = right.Find("Wheel").up;
+		Game.Do("wait 0.1");
+		Assert.NotEqual(wheel, right.Find("Wheel").up);
 		Assert.True(right.forward.x < -0.99f);
 		Game.Do("wait 3.4");
 		Assert.Equal(700, UpdateCash.GetCash());
@@ -143,6 +146,18 @@ public class WorldTests {
 		Host.Frame();
 		Assert.Equal(25 * forward.x, bot.position.x, 0);
 		Assert.Equal(-forward.x, bot.forward.x, 3);
+	}
+
+	[Fact]
+	public void RotateObjectTurnsWithTheMouseOnlyWhileEnabled() {
+		Game.Start();
+		Transform character = Game.Find("Character").transform;
+		Game.Do("mouse 100 100", "mouse 150 100", "send Character EnableMouseRotating", "mouse 110 100");
+		Assert.Equal(40 * System.Math.PI / 180, System.Math.Atan2(character.forward.x, character.forward.z), 3);
+		Game.Do("send Character DisableMouseRotating");
+		Vector3 forward = character.forward;
+		Game.Do("mouse 300 300");
+		Assert.Equal(forward, character.forward);
 	}
 
 	[Fact]
