@@ -149,6 +149,18 @@ public class WorldTests {
 	}
 
 	[Fact]
+	public void ATriggerTellsBothButSendsNoCollision() {
+		Game.Start();
+		GameObject car = (GameObject)Object.Instantiate(Game.Find("CarTemplate")), bot = (GameObject)Object.Instantiate(Game.Find("BotTemplate"));
+		Host.Frame();
+		car.transform.position = bot.transform.position = new Vector3(10, 3, 0);
+		Game.Do("wait 0.4");
+		Assert.False(car);
+		Assert.True(bot);
+		Assert.Equal(540, UpdateCash.GetCash());
+	}
+
+	[Fact]
 	public void RotateObjectTurnsWithTheMouseOnlyWhileEnabled() {
 		Game.Start();
 		Transform character = Game.Find("Character").transform;

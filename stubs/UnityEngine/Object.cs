@@ -40,7 +40,7 @@ public class Object {
 			for (Type t = pair.Key.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType) {
 				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
 						| System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly)) {
-					if (f.IsPublic || t.Assembly == typeof(Object).Assembly)
+					if ((f.IsPublic || t.Assembly == typeof(Object).Assembly) && !f.IsNotSerialized)
 						f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
 				}
 			}

@@ -124,7 +124,7 @@ public class Rigidbody : Component {
 	public float drag;
 	public float angularDrag = 0.05f;
 	public bool isKinematic;
-	internal Vector3 velocity;
+	[NonSerialized] internal Vector3 velocity;
 
 	// A push away from the centre that fades to nothing at radius.
 	public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) {
@@ -137,7 +137,7 @@ public class Rigidbody : Component {
 public class AudioSource : Behaviour {
 	internal float length = 1;
 	internal bool playOnAwake;
-	double end = -1;
+	[NonSerialized] double end = -1;
 	public bool isPlaying { get { return Host.now < end; } }
 	public void Play() { end = Host.now + length; }
 	void Awake() { if (playOnAwake) Play(); }

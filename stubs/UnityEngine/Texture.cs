@@ -111,7 +111,7 @@ public class Material : Object {
 // only it.
 public class Renderer : Component {
 	internal Material[] shared = new Material[0];
-	bool own;
+	[NonSerialized] bool own;
 	public Material material { get { return materials[0]; } }
 	public Material[] materials {
 		get {
