@@ -58,8 +58,14 @@ public class WorldTests {
 		Assert.Equal(830, UpdateCash.GetCash());
 		Assert.Equal("30", Game.Text("CashText(Clone)"));
 		Assert.NotNull(Game.Find("Explosion(Clone)"));
-		Game.Do("wait 1.1");
-		Assert.Equal(Game.Find("CashLabel").transform.position, Game.Find("CashText(Clone)").transform.position);
+		Transform text = Game.Find("CashText(Clone)").transform;
+		Vector3 start = Game.Get<Camera>("GUI Camera").ViewportToWorldPoint(Camera.main.WorldToViewportPoint(Game.Find("BoltTemplate(Clone)").transform.position));
+		Vector3 end = Game.Find("CashLabel").transform.position;
+		Assert.Equal(start, text.position);
+		Game.Do("wait 0.5");
+		Assert.True(Vector3.Distance(Vector3.Lerp(start, end, 0.5f), text.position) < 0.1f);
+		Game.Do("wait 0.6");
+		Assert.Equal(end, text.position);
 		Game.Do("wait 0.6");
 		Assert.Null(Game.Find("CashText(Clone)"));
 	}
