@@ -5,36 +5,33 @@
 using System;
 using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
+using System.IO;
 
 namespace UnityEngine {
 public class WWW {
-	readonly Task<(byte[] body, string error)> request;
+	readonly byte[] body = new byte[0];
+	public string error { get; private set; }
 
 	public WWW(string url) {
-		request = Task.Run(() => Get(url));
-		request.Wait();
-	}
-
-	static async Task<(byte[], string)> Get(string url) {
 		try {
 			using (HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) })
-			using (HttpResponseMessage response = await client.GetAsync(url)) {
-				byte[] body = await response.Content.ReadAsByteArrayAsync();
-				return (body, response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase);
+			using (HttpResponseMessage response = client.Send(new HttpRequestMessage(HttpMethod.Get, url))) {
+				MemoryStream read = new MemoryStream();
+				response.Content.ReadAsStream().CopyTo(read);
+				body = read.ToArray();
+				if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
 			}
 		}
-		catch (Exception e) { return (new byte[0], e.Message); }
+		catch (Exception e) { error = e.Message; }
 	}
 
-	public string error { get { return request.Result.error; } }
-	public string text { get { return Encoding.UTF8.GetString(request.Result.body); } }
+	public string text { get { return Encoding.UTF8.GetString(body); } }
 
 	// Decoded from PNG; null when it is not one.
 	public Texture2D texture {
 		get {
 			Texture2D t = new Texture2D(2, 2);
-			return t.LoadImage(request.Result.body) ? t : null;
+			return t.LoadImage(body) ? t : null;
 		}
 	}
 }
