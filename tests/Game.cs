@@ -29,4 +29,5 @@ static class Game {
 	public static GameObject Find(string name) { return Host.Find(name); }
 	public static T Get<T>(string name) { return Host.Find(name).GetComponent<T>(); }
 	public static string Text(string name) { return Get<UILabel>(name).text; }
+	public static int Count(string printed) { return Log.ToString().Split(printed).Length - 1; }
 }

@@ -4,7 +4,7 @@ using Xunit;
 using Op = CheckPlayerPref.eOperation;
 
 public class GuiTests {
-	static int Sent() { int n = Game.Log.ToString().Split("turn on").Length - 1; Game.Log.GetStringBuilder().Clear(); return n; }
+	static int Sent() { int n = Game.Count("turn on"); Game.Log.GetStringBuilder().Clear(); return n; }
 
 	[Fact]
 	public void TheConditionalButtonSendsOnItsTriggerWhenThePrefPasses() {

@@ -5,8 +5,6 @@ using UnityEngine;
 using Xunit;
 
 public class StoreTests {
-	static int Count(string text) { return Game.Log.ToString().Split(text).Length - 1; }
-
 	// Only a test can complete a purchase: it raises the billing event itself.
 	static void Complete(string id) {
 		var complete = (Action<PurchasableItem>)typeof(Unibiller).GetField("onPurchaseComplete", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -18,8 +16,8 @@ public class StoreTests {
 		Game.Start();
 		TweenAlpha spinner = Game.Get<TweenAlpha>("Spinner");
 		Game.Do("send BuyCash PurchaseClick", "send Restore PurchaseClick", "wait 0.5");
-		Assert.Equal(1, Count("purchase cashpack1 failed"));
-		Assert.Equal(1, Count("billing: restore"));
+		Assert.Equal(1, Game.Count("purchase cashpack1 failed"));
+		Assert.Equal(1, Game.Count("billing: restore"));
 		Assert.Equal((0, 500, false), (PlayerPrefs.GetInt("CashPack1"), UpdateCash.GetCash(), spinner.enabled));
 		string raised = null;
 		PurchaseBooster.storeCallbacksWithPlayerPref += pref => raised = pref;
@@ -31,12 +29,12 @@ public class StoreTests {
 		Complete("removeads");
 		Assert.Equal((1, 1, "NoAds"), (PlayerPrefs.GetInt("NoAds"), PlayerPrefs.GetInt("AdRemoval"), raised));
 		Assert.True(Game.Find("BuyNoAdsBadge").activeInHierarchy);
-		Assert.Equal(1, Count("promo: ad removal purchased"));
+		Assert.Equal(1, Game.Count("promo: ad removal purchased"));
 		Game.Start(Game.Save);
 		Assert.True(Game.Find("BuyNoAdsBadge").activeInHierarchy);
 		Assert.Null(Game.Get<PurchaseBooster>("BuyNoAds"));
-		Assert.Equal(1, Count("promo: launched, no ads"));
-		Assert.Equal(0, Count("chartboost"));
+		Assert.Equal(1, Game.Count("promo: launched, no ads"));
+		Assert.Equal(0, Game.Count("chartboost"));
 	}
 
 	[Fact]
@@ -61,11 +59,11 @@ public class StoreTests {
 	[Fact]
 	public void RunsTakeTheAdKeysByTurnsAndMoreAppsAsksThePromoService() {
 		Game.Start();
-		Assert.Equal((1, 1, 1), (Count("init YOUR_CHARTBOOST_APP_ID"), Count("cache interstitial"), PlayerPrefs.GetInt("RunCounts")));
+		Assert.Equal((1, 1, 1), (Game.Count("init YOUR_CHARTBOOST_APP_ID"), Game.Count("cache interstitial"), PlayerPrefs.GetInt("RunCounts")));
 		Game.Start(Game.Save);
-		Assert.Equal((1, 2), (Count("init YOUR_OTHER_CHARTBOOST_APP_ID"), PlayerPrefs.GetInt("RunCounts")));
+		Assert.Equal((1, 2), (Game.Count("init YOUR_OTHER_CHARTBOOST_APP_ID"), PlayerPrefs.GetInt("RunCounts")));
 		Game.Do("send MoreApps Clicked");
-		Assert.Equal(1, Count("promo: more apps"));
+		Assert.Equal(1, Game.Count("promo: more apps"));
 	}
 
 	[Fact]
@@ -75,22 +73,22 @@ public class StoreTests {
 		var alert = (Action<string>)typeof(EtceteraAndroidManager).GetField("alertButtonClickedEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		alert("No");
 		Game.Do("send FreeGold Clicked", "wait 0.3", "send FreeGold Clicked");
-		Assert.Equal(0, Count("alert:"));
+		Assert.Equal(0, Game.Count("alert:"));
 		Game.Do("wait 0.3");
-		Assert.Equal(1, Count("alert: Watch Video Ad? | Watch a video ad for 25 Gold?"));
+		Assert.Equal(1, Game.Count("alert: Watch Video Ad? | Watch a video ad for 25 Gold?"));
 		Assert.Equal(525, UpdateCash.GetCash());
-		Assert.Equal(1, Count("toast: You gained 25 Gold"));
+		Assert.Equal(1, Game.Count("toast: You gained 25 Gold"));
 	}
 
 	[Fact]
 	public void EmailButtonsOpenTheComposerOnceAfterTheirDelay() {
 		Game.Start();
 		Game.Do("send ExportSkin OnClick", "send ExportSkin OnClick", "send Feedback Email", "send Feedback Email");
-		Assert.Equal(0, Count("email:"));
+		Assert.Equal(0, Game.Count("email:"));
 		Game.Do("wait 0.2");
-		Assert.Equal(1, Count("email: " + Game.Save + "/characterSkin3.png | Minecraft Skin |"));
+		Assert.Equal(1, Game.Count("email: " + Game.Save + "/characterSkin3.png | Minecraft Skin |"));
 		Game.Do("wait 1");
-		Assert.Equal(1, Count("email: feedback@support-mail.example | "));
-		Assert.Equal(2, Count("email:"));
+		Assert.Equal(1, Game.Count("email: feedback@support-mail.example | "));
+		Assert.Equal(2, Game.Count("email:"));
 	}
 }
