@@ -21,6 +21,7 @@ static class Game {
 		Host.Folders(data ?? Data, Save);
 		Log = new StringWriter();
 		Console.SetOut(Log);
+		Console.SetError(Log);
 		Scene.Build();
 		Host.Find("NewSkins").SetActive(false);
 	}

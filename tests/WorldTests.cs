@@ -143,6 +143,7 @@ public class WorldTests {
 		Assert.Equal(20, System.Math.Abs(bot.position.x), 0);
 		Assert.True(bot.forward.x * bot.position.x < 0);
 		Game.Do("wait 4");
+		Assert.Equal(0, Game.Count("Exception"));
 		Assert.Equal(650, UpdateCash.GetCash());
 		Assert.False(bot);
 		bot = ((GameObject)Object.Instantiate(Game.Find("BotTemplate"))).transform;

@@ -95,6 +95,9 @@ public static class Host {
 		Time.deltaTime = deltaTime;
 		now += deltaTime;
 		frame++;
+		foreach (Behaviour b in Live())
+			if (!b.started && Alive(b)) { b.started = true; Call(b, "Start"); }
+		Physics.Step(deltaTime);
 		if (Input.down) {
 			Camera cam = Camera.main;
 			RaycastHit hit;
@@ -103,8 +106,6 @@ public static class Host {
 		}
 		else if (Input.held) Send(mouseTarget, "OnMouseDrag");
 		if (Input.up) Send(mouseTarget, "OnMouseUp");
-		foreach (Behaviour b in Live())
-			if (!b.started && Alive(b)) { b.started = true; Call(b, "Start"); }
 		Each("Update");
 		foreach (Timer t in invokes.Where(t => t.due <= now + 1e-4).ToArray()) {
 			if (!invokes.Contains(t)) continue;
@@ -115,7 +116,6 @@ public static class Host {
 		foreach (Routine r in routines.ToArray()) {
 			if (r.frame < frame && r.until <= now + 1e-4 && routines.Remove(r)) Resume(r);
 		}
-		Physics.Step(deltaTime);
 		Each("LateUpdate");
 		foreach (Camera c in Live().OfType<Camera>())
 			c.gameObject.SendMessage("OnPostRender", NoValue, SendMessageOptions.DontRequireReceiver);
