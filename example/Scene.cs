@@ -220,7 +220,9 @@ public static class Scene {
 		thumbnails.fScreenPercentX = thumbnails.fScreenPercentY = 0.5f;
 
 		Host.Add<FindNewSkins>(Make("NewSkins", scene)).numberSkins = 2;
-		GameObject load = Make("LoadSkin", gui);
+		GameObject button = Make("LoadSkinButton", gui);
+		Host.Add<ActivateIfPlayerPref>(button).prefToCheck = "LoadSkin";
+		GameObject load = Make("LoadSkin", button);
 		LoadSkin loader = Host.Add<LoadSkin>(load);
 		loader.username = Label("Username", gui, "");
 		loader.errorLabel = Label("LoadError", gui, "Player not found");
@@ -253,7 +255,6 @@ public static class Scene {
 		Booster("BuyCash", gui, "cashpack1", "CashPack1", "CashPack1", spinner);
 		Booster("BuyNoAds", gui, "removeads", "NoAds", "RemoveAds", spinner).oneTimePurchase = true;
 		Booster("Restore", gui, "", "", "", spinner).bRestore = true;
-		Host.Add<ActivateIfPlayerPref>(Make("LoadSkinButton", gui)).prefToCheck = "LoadSkin";
 		Host.Add<TurnOnNoAdRemoval>(Make("AdBanner", gui));
 		Host.Add<TurnOffNoAdRemoval>(Make("NoAdsThanks", gui));
 		GameObject video = Make("VideoButton", gui);

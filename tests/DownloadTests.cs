@@ -16,12 +16,22 @@ public class DownloadTests {
 
 	static Texture Shown() { return Game.Get<LoadSkin>("LoadSkin").charMats[0].mainTexture; }
 
+	// The loader's purchase, which only a test may complete; it shows within a second.
+	static void Unlock() {
+		PlayerPrefs.SetInt("LoadSkin", 1);
+		Game.Do("wait 1");
+		Assert.False(Game.Find("LoadSkinLock").activeInHierarchy);
+	}
+
 	[Fact]
 	public void ASkinLoadsByNameAndAFailedOneShowsTheError() {
 		Game.Start();
 		Texture before = Shown();
 		Web.Answer = url => url == Skins + "Notch.png" ? Skin(200) : url == Skins + "Text.png" ? Encoding.ASCII.GetBytes("hello") : null;
 		Game.Do("type Username Notch", "send LoadSkin Clicked", "wait 0.5");
+		Assert.Same(before, Shown());
+		Unlock();
+		Game.Do("send LoadSkin Clicked", "wait 0.5");
 		Texture2D notch = (Texture2D)Shown();
 		Assert.Equal(200 / 255f, notch.GetPixels()[31 * 64].r, 3);
 		Assert.Equal(FilterMode.Point, notch.filterMode);
@@ -45,6 +55,7 @@ public class DownloadTests {
 	[InlineData("<title>Skins - Player: Gone</title>", "Dinnerbone")]
 	public void ARandomPlayerIsReadFromThePageOrElseFromTheListing(string page, string loaded) {
 		Game.Start();
+		Unlock();
 		Web.Answer = url => url.Contains("random") ? Encoding.ASCII.GetBytes(page)
 			: url.Contains("users") ? Encoding.ASCII.GetBytes(Listing)
 			: url == Skins + "Jeb.png" || url == Skins + "Dinnerbone.png" ? Skin(100) : null;

@@ -185,7 +185,10 @@ public class MonoBehaviour : Behaviour {
 
 	public void CancelInvoke() { Host.invokes.RemoveAll(t => t.owner == (object)this); }
 
-	public void StartCoroutine(IEnumerator routine) { Host.Resume(new Host.Routine { owner = this, body = routine }); }
+	public void StartCoroutine(IEnumerator routine) {
+		if (gameObject.activeInHierarchy) Host.Resume(new Host.Routine { owner = this, body = routine });
+		else Console.WriteLine("Coroutine couldn't be started because the game object '" + gameObject.name + "' is inactive!");
+	}
 
 	public static void print(object message) { Console.WriteLine(message); }
 }
