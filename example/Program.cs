@@ -12,7 +12,10 @@ public static class Program {
 		Scene.Build();
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null) {
-			string output = Do(line);
+			string output;
+			try { output = Do(line); }
+			catch (IndexOutOfRangeException) { output = "missing value: " + line.Trim(); }
+			catch (Exception e) { output = line.Trim() + ": " + e.Message; }
 			if (output != null) Console.WriteLine(output);
 		}
 	}
