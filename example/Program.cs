@@ -32,6 +32,8 @@ public static class Program {
 				Host.Wait(Number(w[1]));
 				return null;
 			case "send":
+				if (w[2] == "PurchaseSuccess" || target.GetComponent<StoreCallbacks>() != null)
+					return line.Trim() + ": a billing service's callback, no button's message";
 				if (w.Length < 4) target.SendMessage(w[2]);
 				else target.SendMessage(w[2], Value(w[3]), SendMessageOptions.RequireReceiver);
 				break;

@@ -40,11 +40,15 @@ public class StoreTests {
 	[Fact]
 	public void EachCashPackAddsItsCashAndTheLastUnlocksEverything() {
 		Game.Start();
-		Game.Do("send Store CashPack1", "send Store CashPack2", "send Store CashPack3");
+		Game.Do("send Store CashPack4", "wait 1");
+		Assert.Equal((500, 0), (UpdateCash.GetCash(), PlayerPrefs.GetInt("LoadSkin")));
+		GameObject store = Game.Find("Store");
+		foreach (string pack in new[] { "CashPack1", "CashPack2", "CashPack3" }) store.SendMessage(pack);
 		Assert.Equal((18500, 0), (UpdateCash.GetCash(), PlayerPrefs.GetInt("AdRemoval")));
 		Assert.True(Game.Find("LoadSkinLock").activeInHierarchy);
 		Assert.False(Game.Find("LoadSkinButton").activeInHierarchy);
-		Game.Do("send Store CashPack4", "wait 2");
+		store.SendMessage("CashPack4");
+		Game.Do("wait 2");
 		Assert.Equal((48500, 1, 1), (UpdateCash.GetCash(), PlayerPrefs.GetInt("AdRemoval"), PlayerPrefs.GetInt("LoadSkin")));
 		Assert.False(Game.Find("LoadSkinLock").activeInHierarchy);
 		Assert.Null(Game.Get<CheckUnlocked>("LoadSkin"));
