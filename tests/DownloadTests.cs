@@ -16,10 +16,10 @@ public class DownloadTests {
 
 	static Texture Shown() { return Game.Get<LoadSkin>("LoadSkin").charMats[0].mainTexture; }
 
-	// The loader's purchase, which only a test may complete; it shows within a second.
+	// The loader's purchase, which only a test may complete; CheckUnlocked looks every 1 to 1.5 s.
 	static void Unlock() {
 		PlayerPrefs.SetInt("LoadSkin", 1);
-		Game.Do("wait 1");
+		Game.Do("wait 2");
 		Assert.False(Game.Find("LoadSkinLock").activeInHierarchy);
 	}
 
