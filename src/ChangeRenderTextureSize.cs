@@ -126,6 +126,7 @@ public class ChangeRenderTextureSize : MonoBehaviour
 					}
 				}
 				downSized.Apply();
+				Destroy(texture);
 				texture = downSized;
 			}
 			

@@ -93,9 +93,11 @@ public class FindNewSkins : MonoBehaviour
 			return null;
 		}
 		
-		if(string.IsNullOrEmpty(url.error) && url.texture != null)
+		// url.texture builds a new texture on each read, so it is read once.
+		Texture2D skin;
+		if(string.IsNullOrEmpty(url.error) && (skin = url.texture) != null)
 		{
-			return url.texture;
+			return skin;
 		}
 		else
 		{

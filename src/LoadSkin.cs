@@ -124,11 +124,13 @@ public class LoadSkin : MonoBehaviour
 			return false;
 		}
 		
-		if(string.IsNullOrEmpty(url.error) && url.texture != null)
+		// url.texture builds a new texture on each read, so it is read once.
+		Texture2D skin;
+		if(string.IsNullOrEmpty(url.error) && (skin = url.texture) != null)
 		{
 			foreach(Material mat in charMats) 
 			{
-				mat.mainTexture = url.texture;
+				mat.mainTexture = skin;
 				// Point filtering keeps low-resolution skins blocky rather than blurred when
 				// magnified.
 				mat.mainTexture.filterMode = FilterMode.Point;

@@ -8,10 +8,14 @@ public class MyInputBehavior : MonoBehaviour {
 	public Vector3 originalPos;
 	public Quaternion originalRotation;
 	public float originalFOV;
+	static MyInputBehavior instance;
 	
 	void Awake()
 	{			
-		// Persists across scene loads so the static MyInput state keeps being updated.
+		// Persists across scene loads so the static MyInput state keeps being updated; the copy a
+		// reloaded scene brings goes, so MyInput.Update runs once a frame.
+		if(instance != null) { Destroy(this); return; }
+		instance = this;
 		DontDestroyOnLoad(this);
 		
 		// Order matters: Awake sets Camera.main, then SetCamera replaces it with cam.

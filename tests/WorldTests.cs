@@ -27,6 +27,7 @@ public class WorldTests {
 	[Fact]
 	public void MyInputKeepsASlotPerFingerOneFrameBehind() {
 		Game.Start();
+		Object.Instantiate(Game.Find("World")); // as a reloaded scene would bring it
 		MyInput.b_usingMouse = false;
 		Host.Touch(3, TouchPhase.Began, 100, 100);
 		Host.Touch(5, TouchPhase.Began, 200, 200);

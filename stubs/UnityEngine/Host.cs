@@ -95,8 +95,9 @@ public static class Host {
 		Time.deltaTime = deltaTime;
 		now += deltaTime;
 		frame++;
+		// One destroyed in its Awake never starts.
 		foreach (Behaviour b in Live())
-			if (!b.started && Alive(b)) { b.started = true; Call(b, "Start"); }
+			if (!b.started && Alive(b) && !destroyQueue.Contains(b)) { b.started = true; Call(b, "Start"); }
 		Physics.Step(deltaTime);
 		if (Input.down) {
 			Camera cam = Camera.main;
