@@ -65,11 +65,11 @@ public class UpdateCash : MonoBehaviour {
 
 	public static void SpawnTextToCash(string text, Vector3 location){
 		MoveToPosition move = s_spawnCashTemplate.GetComponent<MoveToPosition>();
-		if((bool) move){
+		if(move){
 			move.endPoint = s_cashLabel.transform;
 		}
 		UILabel label = s_spawnCashTemplate.GetComponent<UILabel>();
-		if((bool) label){
+		if(label){
 			label.text = text;
 		}
 
@@ -77,15 +77,14 @@ public class UpdateCash : MonoBehaviour {
 
 		Vector3 actualLocation = s_guiCamera.ViewportToWorldPoint(viewportLocation);
 
-		GameObject nCash = (GameObject) Instantiate(s_spawnCashTemplate, actualLocation, s_spawnCashTemplate.transform.rotation);
+		GameObject cashText = (GameObject) Instantiate(s_spawnCashTemplate, actualLocation, s_spawnCashTemplate.transform.rotation);
 
-		Vector3 pos = nCash.transform.localPosition;
-		Vector3 scale = nCash.transform.localScale;
-		Quaternion rot = nCash.transform.localRotation;
-		nCash.transform.parent = s_SpawnerRoot;
-		nCash.transform.localRotation = rot;
-		nCash.transform.localScale = scale;
-		nCash.SetActive(true);
+		Vector3 scale = cashText.transform.localScale;
+		Quaternion rot = cashText.transform.localRotation;
+		cashText.transform.parent = s_SpawnerRoot;
+		cashText.transform.localRotation = rot;
+		cashText.transform.localScale = scale;
+		cashText.SetActive(true);
 
 
 	}

@@ -38,7 +38,7 @@ public class UpdateCharacterSkin : MonoBehaviour
         if (File.Exists(skinFullLocation))
         {
             // File exists, load it.
-            byte[] fileData = System.IO.File.ReadAllBytes(skinFullLocation);
+            byte[] fileData = File.ReadAllBytes(skinFullLocation);
             finalTexture = new Texture2D(charMats[0].mainTexture.width, charMats[0].mainTexture.height, TextureFormat.ARGB32, false);
             finalTexture.LoadImage(fileData);
             finalTexture.Apply();
